@@ -163,7 +163,7 @@ namespace UnityEngine
     {
         public static string[] BuildScenes = new string[0];
         public static Action<string> BuildScene;
-        public static float Step = 0.02f;
+        internal const float Step = 0.02f;
         public static bool QuitRequested;
         internal static string PendingLevel;
         public static readonly List<GameObject> Objects = new List<GameObject>();
