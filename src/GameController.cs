@@ -22,17 +22,13 @@ public class GameController : MonoBehaviour {
         switch (coinType)
         {
             case "CoinSilver":
-                int oldCoinSilver = PlayerPrefs.GetInt("TotalCoins");
-                oldCoinSilver += 1;
-                PlayerPrefs.SetInt("TotalCoins", oldCoinSilver);
+                PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + 1);
                 NewCoinsCollected += 1;
                 Text_Coins.text = NewCoinsCollected.ToString();
                 break;
 
             case "CoinGold":
-                int oldCoinGold = PlayerPrefs.GetInt("TotalCoins");
-                oldCoinGold += 100;
-                PlayerPrefs.SetInt("TotalCoins", oldCoinGold);
+                PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + 100);
                 NewCoinsCollected += 100;
                 Text_Coins.text = NewCoinsCollected.ToString();
                 break; 
