@@ -32,10 +32,13 @@ public class ButtonPress : MonoBehaviour
         Panel_MainMenu.SetActive(true);
         Panel_Settings.SetActive(false);
         Panel_Quit.SetActive(false);
-        Btn_MusicOn.SetActive(true);
-        Btn_MusicOff.SetActive(false);
-        Btn_SoundOn.SetActive(true);
-        Btn_SoundOff.SetActive(false);
+        // The buttons and the music source follow the saved flags. A flag that was never saved
+        // counts as on.
+        Btn_MusicOn.SetActive(PlayerPrefs.GetInt("Music", 1) == 1);
+        Btn_MusicOff.SetActive(PlayerPrefs.GetInt("Music", 1) == 0);
+        Btn_SoundOn.SetActive(PlayerPrefs.GetInt("Sound", 1) == 1);
+        Btn_SoundOff.SetActive(PlayerPrefs.GetInt("Sound", 1) == 0);
+        gameObject.GetComponent<AudioSource>().enabled = PlayerPrefs.GetInt("Music", 1) == 1;
     }
     /// <summary>
     /// Requests an interstitial only in the free version; otherwise does nothing.
@@ -66,6 +69,7 @@ public class ButtonPress : MonoBehaviour
         if (Application.loadedLevelName == "S0_MainMenu" && Input.GetKey(KeyCode.Escape))
         {
             Panel_MainMenu.SetActive(false);
+            Panel_Settings.SetActive(false);
             Panel_Quit.SetActive(true);
         }
     }

@@ -19,6 +19,7 @@ public class GameUiController : MonoBehaviour
     private Text Text_CarsHit;
     //Sounds
     AudioSource[] AudioSources;
+    bool[] AudioSourcesEnabled;
     void Awake()
     {
         // timeScale carries over between scene loads, and Pause sets it to 0, so it is reset here.
@@ -38,7 +39,7 @@ public class GameUiController : MonoBehaviour
         Panel_Pause.SetActive(false);
         Panel_GameOver.SetActive(false);
         // Collected once here. Audio sources created later are not affected by Pause, Resume or
-        // the sound volume.
+        // the sound setting.
         AudioSources = FindObjectsOfType<AudioSource>();
 
         //Music
@@ -54,14 +55,19 @@ public class GameUiController : MonoBehaviour
 
             gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicValue");
         }
-        //Sound
+        //Sound: the sources not tagged GameController; the music source follows Music alone.
         if (PlayerPrefs.GetInt("Sound") == 0)
         {
-            gameObject.GetComponent<AudioSource>().enabled = false;
+            for (int i = 0; i < AudioSources.Length; i++)
+            {
+                if (AudioSources[i].tag != "GameController")
+                {
+                    AudioSources[i].enabled = false;
+                }
+            }
         }
         else if (PlayerPrefs.GetInt("Sound") == 1)
         {
-            gameObject.GetComponent<AudioSource>().enabled = true;
             for (int i = 0; i < AudioSources.Length; i++)
             {
                 // Sources tagged GameController keep their own volume.
@@ -83,7 +89,7 @@ public class GameUiController : MonoBehaviour
     {
         if (GoogleAnalytics.instance)
         {
-            GoogleAnalytics.instance.LogScreen("Main Menu");
+            GoogleAnalytics.instance.LogScreen("City Toy");
         }
     }
     void Update()
@@ -123,7 +129,7 @@ public class GameUiController : MonoBehaviour
                 GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioListener>().enabled = true;
                 for (int j = 0; j < AudioSources.Length; j++)
                 {
-                    AudioSources[j].enabled = true;
+                    AudioSources[j].enabled = AudioSourcesEnabled[j];
                 }
                 break;
             case "Restart":
@@ -140,10 +146,12 @@ public class GameUiController : MonoBehaviour
                 // so Escape still works while paused.
                 Time.timeScale = 0;
                 // Disabling the listener silences all output. The collected sources are also
-                // disabled so they stop playing.
+                // disabled so they stop playing; Resume gives each back the state kept here.
                 GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioListener>().enabled = false;
+                AudioSourcesEnabled = new bool[AudioSources.Length];
                 for (int j = 0; j < AudioSources.Length; j++)
                 {
+                    AudioSourcesEnabled[j] = AudioSources[j].enabled;
                     AudioSources[j].enabled = false;
                 }
                 break;

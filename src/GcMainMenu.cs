@@ -75,11 +75,12 @@ public class GcMainMenu : MonoBehaviour
         if (Input.GetKey(KeyCode.Escape))
         {
             Panel_MainMenu.SetActive(false);
+            Panel_Settings.SetActive(false);
             Panel_Quit.SetActive(true);
         }
         // Every frame, music volume follows the slider and the Music and Sound flags are
         // rewritten: 0 if the slider is 0, otherwise 1. The buttons then follow the flags, so they
-        // always match the sliders by the next frame.
+        // always match the sliders by the next frame, and music that is on has its source enabled.
         gameObject.GetComponent<AudioSource>().volume = Slider_Music.value;
         if (Slider_Music.value == 0)
         {
@@ -94,6 +95,7 @@ public class GcMainMenu : MonoBehaviour
 
         if (PlayerPrefs.GetInt("Music") == 1)
         {
+            gameObject.GetComponent<AudioSource>().enabled = true;
             Btn_MusicOn.SetActive(true);
             Btn_MusicOff.SetActive(false);
         }
@@ -135,7 +137,8 @@ public class GcMainMenu : MonoBehaviour
                 Slider_Music.value = 0;
                 Btn_MusicOn.SetActive(false);
                 Btn_MusicOff.SetActive(true);
-                // The source is disabled as well as set to volume 0. MusicOff enables it again.
+                // The source is disabled as well as set to volume 0. Update enables it again
+                // once the Music flag is back at 1.
                 gameObject.GetComponent<AudioSource>().enabled = false;
                 break;
             case "MusicOff":

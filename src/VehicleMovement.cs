@@ -4,6 +4,7 @@ public class VehicleMovement : MonoBehaviour {
 
     public AudioClip VehicleSound;
     GameObject Player;
+    bool WasInHornRange;
 	// Use this for initialization
 	void Awake () 
     {
@@ -12,20 +13,26 @@ public class VehicleMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Moves a fixed 0.1 units per frame, not scaled by deltaTime, so speed follows the frame
-        // rate.
-        gameObject.transform.Translate(Vector3.forward * 0.1f);
+        // Moves 3 units per second, the 0.1 units a frame it had at the 30 frames a second that
+        // phones run at by default. A paused game (timeScale 0) stops it.
+        gameObject.transform.Translate(Vector3.forward * 3 * Time.deltaTime);
+        bool wasInHornRange = WasInHornRange;
+        WasInHornRange = false;
         if (GameObject.FindGameObjectWithTag("Player"))
         {
-            // Plays the clip on every frame the vehicle is less than 10 units ahead in z (any
-            // amount behind also counts) and 0 to 2 units to the player's right.
-            if (gameObject.transform.position.z - Player.transform.position.z < 10)
+            // Plays the clip once each time the vehicle comes within 0 to 10 units ahead in z and 0
+            // to 2 units to the player's right, not again while it stays there.
+            if (gameObject.transform.position.z - Player.transform.position.z < 10 && gameObject.transform.position.z > Player.transform.position.z)
             {
                 if (gameObject.transform.position.x - Player.transform.position.x > 0)
                 {
                     if (gameObject.transform.position.x - Player.transform.position.x < 2)
                     {
-                        this.gameObject.GetComponent<AudioSource>().PlayOneShot(VehicleSound);
+                        WasInHornRange = true;
+                        if (!wasInHornRange)
+                        {
+                            this.gameObject.GetComponent<AudioSource>().PlayOneShot(VehicleSound);
+                        }
                     }
                 }
             }

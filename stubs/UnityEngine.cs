@@ -137,7 +137,8 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        public static int GetInt(string key) => Engine.Prefs.TryGetValue(key, out var v) && v is int i ? i : 0;
+        public static int GetInt(string key, int defaultValue = 0) =>
+            Engine.Prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => Engine.Prefs[key] = value;
         public static float GetFloat(string key) => Engine.Prefs.TryGetValue(key, out var v) && v is float f ? f : 0;
         public static void SetFloat(string key, float value) => Engine.Prefs[key] = value;

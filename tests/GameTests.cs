@@ -78,6 +78,8 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("Music"));
         Assert.Equal(1f, On<Slider>("Slider_Music").value);
         Assert.True(On<AudioSource>("MainMenu").enabled);
+        Run("click MusicOn", "slider Slider_Music 0.5", "frames 1");
+        Assert.True(On<AudioSource>("MainMenu").enabled);
         Run("slider Slider_Sound 0", "frames 1");
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
         Assert.True(Named("Btn_SoundOff").activeSelf);
@@ -96,7 +98,7 @@ public class GameTests
         Assert.False(Named("Panel_Quit").activeSelf);
         Assert.Equal(1, Printed("AdMob: interstitial requested"));
         Assert.Equal(1, Printed("AdMob: interstitial shown"));
-        Run("escape", "frames 1", "click Yes");
+        Run("click Settings", "escape", "frames 1", "click Yes");
         Assert.True(Engine.QuitRequested);
     }
 
@@ -150,7 +152,7 @@ public class GameTests
     [Fact]
     public void PauseResumeRestartAndMainMenu()
     {
-        Run("click StartGame", "frames 2", "click Pause", "frames 1");
+        Run("slider Slider_Music 0", "frames 1", "click StartGame", "frames 2", "click Pause", "frames 1");
         Assert.True(Named("Panel_Pause").activeSelf);
         Assert.False(Named("Panel_Top").activeSelf);
         Assert.Equal(0, Time.timeScale);
@@ -161,7 +163,8 @@ public class GameTests
         Assert.True(Named("Panel_Top").activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.True(On<AudioListener>("MainCamera").enabled);
-        Assert.True(On<AudioSource>("GameController").enabled);
+        Assert.True(On<AudioSource>("Vehicle").enabled);
+        Assert.False(On<AudioSource>("GameController").enabled);
         Run("coin CoinGold", "click Restart", "frames 1");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal("0", On<Text>("Text_Coins").text);
@@ -191,8 +194,9 @@ public class GameTests
     [Fact]
     public void CityAudioFollowsTheSavedSettings()
     {
-        Run("slider Slider_Music 0", "slider Slider_Sound 0", "frames 1", "click StartGame", "frames 1");
-        Assert.False(On<AudioSource>("GameController").enabled);
+        Run("slider Slider_Sound 0", "frames 1", "click StartGame", "frames 1");
+        Assert.True(On<AudioSource>("GameController").enabled);
+        Assert.False(On<AudioSource>("Vehicle").enabled);
         Run("click MainMenu", "frames 1", "click Settings", "slider Slider_Music 0.4", "slider Slider_Sound 0.6",
             "click Yes", "frames 1", "click StartGame", "frames 1");
         Assert.True(On<AudioSource>("GameController").enabled);
@@ -217,11 +221,11 @@ public class GameTests
     public void TrafficMovesAndHornsNearThePlayersRight()
     {
         Run("click StartGame", "frames 2");
-        Assert.Equal(30.1f, Named("Vehicle").transform.position.z, 3);
+        Assert.Equal(30.06f, Named("Vehicle").transform.position.z, 3);
         Assert.Equal(0, Printed("Sound: Vehicle plays Horn"));
-        Run("player 0 21", "frames 1");
+        Run("player 0 21", "frames 3");
         Assert.Equal(1, Printed("Sound: Vehicle plays Horn"));
-        Run("player -1 21", "frames 1");
+        Run("player -1 21", "frames 1", "player 0 100", "frames 1");
         Assert.Equal(1, Printed("Sound: Vehicle plays Horn"));
     }
 
