@@ -97,6 +97,7 @@ public class GameUiController : MonoBehaviour
         // GetKey repeats while the key is held, so the load can be requested on several frames.
         if (Input.GetKey(KeyCode.Escape))
         {
+            Time.timeScale = 1;
             Application.LoadLevel("S0_SelectLevel");
         }
         // Game over shows once no Player-tagged object exists. This reruns every frame and copies

@@ -172,6 +172,9 @@ public class GameTests
         Assert.Equal(1, Time.timeScale);
         Run("frames 1");
         Assert.Equal("S0_MainMenu", Application.loadedLevelName);
+        Run("click StartGame", "frames 1", "click Pause", "escape", "frames 1");
+        Assert.Equal("S0_SelectLevel", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
